@@ -203,8 +203,8 @@ public class GamePlayScript : MonoBehaviour {
         skin_font.label.fontSize = (int)Utils.getY(20);
        
         // This scales the loading image's x from an 800x480 reference layout to the current aspect
-        // ratio.
-        float newPosXLoadimg = loading.transform.localPosition.x * 800f / 480f * Screen.width / Screen.height;
+        // ratio: it stays on an 800x480 screen and moves outward on a wider one.
+        float newPosXLoadimg = loading.transform.localPosition.x * 480f / 800f * Screen.width / Screen.height;
         loading.transform.localPosition = new Vector3(newPosXLoadimg, loading.transform.localPosition.y, loading.transform.localPosition.z);
 	}
     public void f1(){
@@ -722,8 +722,7 @@ public class GamePlayScript : MonoBehaviour {
 }
     void button_Leaderboard()
     {
-        
-        
+        Social.ShowLeaderboardUI();
     }
 
     Timer CreateTimer(int delay_)
