@@ -64,8 +64,7 @@ namespace UnityEngine
         public AudioRolloffMode rolloffMode;
         public void PlayOneShot(AudioClip clip)
         {
-            if (!AudioListener.pause)
-                Console.WriteLine("PlayOneShot " + clip.name);
+            Console.WriteLine("PlayOneShot " + clip.name + (AudioListener.pause ? " (unheard: AudioListener paused)" : ""));
         }
     }
 
