@@ -31,7 +31,7 @@ public static class Level
         Application.loadedLevel = scene;
         Application.levelToLoad = -1;
         script = (GamePlayScript)new GameObject("GamePlay").AddComponent(typeof(GamePlayScript));
-        new GameObject("Label").AddComponent(typeof(GUITexture));
+        new GameObject("Label");
         script.hcamera = (Camera)new GameObject("hcamera").AddComponent(typeof(Camera));
         script.pauseButton = Make("pauseButton", null, 3, 2, true, true);
         script.leaderBoard = Make("leaderBoard", null, 3, 1.5f, true, true);

@@ -111,7 +111,6 @@ public class GamePlayScript : MonoBehaviour {
         GamePaused = false;
         level = Application.loadedLevel;
         label = GameObject.Find("Label");
-        GUITexture text = (GUITexture)label.GetComponent(typeof(GUITexture));
 
         // There is one entry per level, indexed by scene build index minus 4, so these arrays
         // support scenes 4 to 23. Any later scene would index past the end in
@@ -119,7 +118,6 @@ public class GamePlayScript : MonoBehaviour {
         Level_BestTime = new int[] { 15, 18 ,20,23, 18, 18, 25, 20, 26,19 ,34 ,42,30 ,42 ,42 ,32, 23, 28,44,34  };
         Level_WorstTime = new int[] { 30,30,30, 120, 60, 30, 50, 50, 55,35 , 50,50 , 60, 120, 120, 120 , 60,60 , 120, 120 };
         CoinDelay_Array = new int[] { 10, 10, 10, 10, 10, 17, 20, 17, 18,15 ,23 ,21,20 ,21, 30, 35, 18,20 ,27, 27 };
-        string horse = "Horse";
 
         Screen.orientation = ScreenOrientation.LandscapeLeft;
         // This resets the stored game time each level to 2000.
@@ -153,7 +151,7 @@ public class GamePlayScript : MonoBehaviour {
         prefab_game_timer.AddComponent("GameTimer");
 
         // The duration here is 15*60*1000000 = 900,000,000, which fits in an int.
-        gameTimer = CreateGameTimer((int) (15*60*1000000));
+        gameTimer = CreateGameTimer(15*60*1000000);
 
         // These objects serve only as templates for Instantiate. Deactivating them keeps the
         // template components from running, while the clone made above stays active.
@@ -753,7 +751,7 @@ public class GamePlayScript : MonoBehaviour {
             skin_font.label.fontSize = (int)Utils.getX(18);
 		// The score is drawn against a fixed maximum of 3000.
 		GUI.Label(new Rect(Utils.getX(101), Utils.getY(52), 250, 300),
-                  "" + collisionEntered.currentLevelScore.ToString());
+                  collisionEntered.currentLevelScore.ToString());
 		GUI.Label (new Rect (Utils.getX (130), Utils.getY (52), 200, 100), " / " + 3000);
        
         GUI.depth=1;

@@ -55,7 +55,6 @@ namespace UnityEngine
     public class GUIStyle { public int fontSize; public GUIStyleState normal = new GUIStyleState(); }
     public class GUIStyleState { public Color textColor; }
 
-    public class GUITexture : Component { }
     public class SpriteRenderer : Component { public Sprite sprite; }
     public class TextMesh : Component { public string text; }
 
