@@ -439,18 +439,19 @@ public class GamePlayScript : MonoBehaviour {
         
         GameOverDialogue.SetActive(true);
         // GetElapsedTime is treated as whole seconds: 75 gives mm 1 and ss 15.
-        int timemin = gameTimer.GetElapsedTime();
-        PlayerPrefs.SetString("time", timemin + " sec");
-        PlayerPrefs.SetInt("mm", timemin/60);
-        PlayerPrefs.SetInt("ss", timemin%60);
+        int timesec = gameTimer.GetElapsedTime();
+        PlayerPrefs.SetString("time", timesec + " sec");
+        PlayerPrefs.SetInt("mm", timesec/60);
+        PlayerPrefs.SetInt("ss", timesec%60);
 		Handheld.Vibrate ();
         // The base reward grows by 100 per level from scene index 4: scene 4 gives 100, scene 9
         // gives 600. Scenes below 3 give zero or less here.
-        int y = ((Application.loadedLevel - 3) * 100);
+        int level_reward = ((Application.loadedLevel - 3) * 100);
         // Levels are indexed from scene build index 4, so Level_WorstTime[loadedLevel - 4] is this
-        // level's time limit in seconds. Finishing early raises x: with a 30 s limit and 12 s
-        // elapsed, x = (30 - 12) / 60 * 100 = 30. A run slower than the limit makes x negative.
-        float x = (((Level_WorstTime[Application.loadedLevel - 4] - timemin) / 60f)) * 100f;
+        // level's time limit in seconds. Finishing early raises time_bonus: with a 30 s limit and
+        // 12 s elapsed, time_bonus = (30 - 12) / 60 * 100 = 30. A run slower than the limit makes
+        // time_bonus negative.
+        float time_bonus = (((Level_WorstTime[Application.loadedLevel - 4] - timesec) / 60f)) * 100f;
         int cars = PlayerPrefs.GetInt("carscore");
 
         int[] maxcash = { 25, 50, 100, 100, 100, 100 };
@@ -460,17 +461,17 @@ public class GamePlayScript : MonoBehaviour {
         // life falls back to the smallest bonus, 25.
         if (Application.loadedLevel - 4 <= 4)
         {
-            formula = y + (int)x + cars;
+            formula = level_reward + (int)time_bonus + cars;
         }
         else
         {
             if (life > 0)
             {
-                formula = y + (int)x + maxcash[life - 1] + cars;
+                formula = level_reward + (int)time_bonus + maxcash[life - 1] + cars;
             }
             else
             {
-                formula = y + (int)x + maxcash[0] + cars;
+                formula = level_reward + (int)time_bonus + maxcash[0] + cars;
             }
         }
         if (val == 1)
@@ -534,26 +535,26 @@ public class GamePlayScript : MonoBehaviour {
             isGameOver = true;
             isCrashed = false;
             // The star thresholds are four times the per-level times. For the first level (best
-            // 15, worst 30) that gives crow_speed 60 and car_speed 120, and nut_diff = 60 + (120 -
-            // 60) / 2 = 90. Times up to 60 earn 3 stars, up to 90 earn 2, and anything slower
-            // earns 1.
-            int crow_speed = 4 * Level_BestTime[level-4];
-            int car_speed = 4 * Level_WorstTime[level - 4]; 
-            int nut_diff = crow_speed + (car_speed - crow_speed) / 2;
+            // 15, worst 30) that gives three_star_time 60 and worst_time 120, and two_star_time =
+            // 60 + (120 - 60) / 2 = 90. Times up to 60 earn 3 stars, up to 90 earn 2, and anything
+            // slower earns 1.
+            int three_star_time = 4 * Level_BestTime[level-4];
+            int worst_time = 4 * Level_WorstTime[level - 4]; 
+            int two_star_time = three_star_time + (worst_time - three_star_time) / 2;
             // -1 marks a level with no recorded time. The first clear stores its time directly,
             // and later clears keep only a strictly smaller time.
             if (PlayerPrefs.GetInt("time_level" + (Application.loadedLevel - 4), -1) == -1)
             { 
-                PlayerPrefs.SetInt("time_level"+(Application.loadedLevel-4),timemin);
+                PlayerPrefs.SetInt("time_level"+(Application.loadedLevel-4),timesec);
                 PlayerPrefs.Save();
             }
-            if (timemin < PlayerPrefs.GetInt("time_level" + (Application.loadedLevel - 4), 0))
+            if (timesec < PlayerPrefs.GetInt("time_level" + (Application.loadedLevel - 4), 0))
             {
-                PlayerPrefs.SetInt("time_level" + (Application.loadedLevel - 4), timemin);
+                PlayerPrefs.SetInt("time_level" + (Application.loadedLevel - 4), timesec);
                 PlayerPrefs.Save();
 
             }
-            if (timemin <= crow_speed)
+            if (timesec <= three_star_time)
             {
                 Cashshow.SetActive(true);
                 Cashshow.GetComponent<TextMesh>().text = collisionEntered.currentLevelScore.ToString();
@@ -583,7 +584,7 @@ public class GamePlayScript : MonoBehaviour {
             }
             }
 
-            else if ((timemin > crow_speed) && (timemin <= nut_diff))
+            else if ((timesec > three_star_time) && (timesec <= two_star_time))
             {
                 Cashshow.SetActive(true);
                 Cashshow.GetComponent<TextMesh>().text = collisionEntered.currentLevelScore.ToString();
@@ -606,7 +607,7 @@ public class GamePlayScript : MonoBehaviour {
                 }
             }
 
-            else if (timemin > nut_diff)
+            else if (timesec > two_star_time)
             {
                 Cashshow.SetActive(true);
                 Cashshow.GetComponent<TextMesh>().text = collisionEntered.currentLevelScore.ToString();
